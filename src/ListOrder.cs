@@ -29,10 +29,8 @@ namespace ObteTro.CustomActions
                         if(spList.Fields.ContainsField(cfldOrder))
                         {
                             var fld = spList.Fields[cfldOrder];
-                            // Hidden is flipped by editing the schema text, so it only changes
-                            // when the schema holds exactly Hidden="TRUE"; any other spelling
-                            // leaves the field hidden.
-                            fld.SchemaXml = fld.SchemaXml.Replace("Hidden=\"TRUE\"", "Hidden=\"FALSE\"");
+                            // Hidden is flipped by editing the schema text, whatever the case of TRUE.
+                            fld.SchemaXml = fld.SchemaXml.Replace("Hidden=\"TRUE\"", "Hidden=\"FALSE\"", StringComparison.OrdinalIgnoreCase);
                             fld.ShowInListSettings = false;
                             fld.Update();
  
