@@ -1,6 +1,6 @@
 #:project ../src/ObteTro.CustomActions.csproj
-// Does SharePoint's part: activates the receiver that Feature.xml registers on a web whose lists,
-// a template and an optional field schema a line, come from standard input.
+// Plays SharePoint: activates Feature.xml's receiver on a web of the lists on standard input,
+// a template and an optional field schema a line.
 using System.Xml.Linq;
 using Microsoft.SharePoint;
 

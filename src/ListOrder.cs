@@ -13,8 +13,9 @@ namespace ObteTro.CustomActions
             // The parent is cast to SPWeb, so the feature must be web-scoped.
             var spWeb = (SPWeb)properties.Feature.Parent;
  
-            // Lists are reached by index; any list that throws is skipped silently and the loop
+            // Lists are reached by index; any list that throws is skipped and the loop
             // goes on.
+            Exception error = null;
             for (int l = 0; l < spWeb.Lists.Count; l++)
             {
                 try
@@ -51,8 +52,9 @@ namespace ObteTro.CustomActions
                         }      
                     }
                 }
-                catch { }
+                catch (Exception e) { error = e; }
             }
+            if (error != null) throw new AggregateException(error);
         }
  
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)

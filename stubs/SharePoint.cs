@@ -1,5 +1,4 @@
-// A plain in-memory stand-in for what ListOrder calls of SharePoint, the host, which runs only in a
-// farm.
+// A plain in-memory stand-in for the part of SharePoint, the host, that ListOrder calls.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -71,7 +70,7 @@ namespace Microsoft.SharePoint
     {
         public SPList List;
         public string Title;
-        public string Query = "";
+        public string Query;
 
         public SPView Clone(string name, uint rowLimit, bool paged, bool makeDefault)
         {

@@ -36,7 +36,7 @@ public class FeatureActivatedTests
             List(SPListTemplateType.Contacts, "<Field DisplayName=\"Name\"/>"), List(SPListTemplateType.GenericList, "<") };
         var gantt = List(SPListTemplateType.GanttTasks, Hidden.Replace("TRUE", "true"));
         gantt.Views.Add(new SPView { Title = "By Order" });
-        Activate([.. others, gantt]);
+        Assert.Throws<AggregateException>(() => Activate([.. others, gantt]));
         Assert.All(others, list => Assert.Single(list.Views));
         Assert.Equal((Shown, 2, Sorted), (gantt.Fields[0].SchemaXml, gantt.Views.Count, gantt.Views[1].Query));
     }
